@@ -138,6 +138,7 @@ namespace com.cydalix.anyconnect.client
                     Logger.Log(Resources.Initialization_Failed_Message);
                     MessageBox.Show(Resources.Initialization_Failed_Message,
                                     Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    closingForm = true;
                     Close();
                     return;
                 }
@@ -192,13 +193,49 @@ namespace com.cydalix.anyconnect.client
                 Icon = disconnectedIcon;
 
                 Text = Resources.MainForm_Title;
+
+                if (new SwivelSettings().AutoConnect)
+                {
+                    ConnectButtonClick(connectButton, EventArgs.Empty);
+                }
             }
             catch (Exception ex)
             {
                 Logger.LogException(ex);
                 MessageBox.Show(Resources.MainForm_Load_Failed_Message, Text,
                                 MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                closingForm = true;
                 Close();
+            }
+        }
+
+        private bool InitializeVpnApi()
+        {
+            try
+            {
+                if (vpnApi == null)
+                {
+                    vpnApi = new VpnApiClass();
+                    vpnApi.VpnEventAvailableNotification += VpnApiOnVpnEventAvailableNotification;
+                    vpnApi.VpnStateNotification += VpnStateNotificationEventHandler;
+                    vpnApi.VpnExitNotification += VpnExitNotificationEventHandler;
+                    vpnApi.VpnStatsNotification += VpnStatsNotificationEventHandler;
+                    vpnApi.VpnNoticeNotification += VpnNoticeNotificationEventHandler;
+                    vpnApi.VpnBannerNotification += VpnBannerNotificationEventHandler;
+                    vpnApi.VpnServiceReadyNotification += VpnServiceReadyNotificationEventHandler;
+                    vpnApi.VpnUserPromptNotification += VpnUserPromptNotificationEventHandler;
+                    vpnApi.VpnWebLaunchHostNotification += VpnWebLaunchHostNotificationEventHandler;
+                    vpnApi.VpnWMHintNotification += VpnWMHintNotificationEventHandler;
+                    vpnApi.VpnCertWarningNotification += VpnApiOnVpnCertWarningNotification;
+                    vpnApi.VpnCertBlockedNotification += VpnApiOnVpnCertBlockedNotification;
+                }
+                vpnConnected = vpnApi.Attach();
+                return vpnConnected;
+            }
+            catch (Exception e)
+            {
+                Logger.LogException(e);
+                return false;
             }
         }
 

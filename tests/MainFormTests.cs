@@ -1,0 +1,271 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using com.cydalix.anyconnect.client.Properties;
+using Xunit;
+
+namespace com.cydalix.anyconnect.client.Tests
+{
+    [Collection("Machine")]
+    public class MainFormTests
+    {
+        [Fact]
+        public void StartListsTheAgentsHostsAndTheSettingsHostsWithTheDefaultSelected()
+        {
+            Ui.Settings(s => s.AddHost("extra.example.test"));
+            MainForm form = Ui.Start();
+            try
+            {
+                var hosts = Ui.Get<ComboBox>(form, "connectToComboBox");
+                Assert.Equal(new[] { "vpn.example.test", "banner.example.test", "expired.example.test", "untrusted.example.test",
+                                     "twofactor.example.test", "extra.example.test" }, hosts.Items.Cast<string>());
+                Assert.Equal("vpn.example.test", hosts.SelectedItem);
+                Assert.Equal(Resources.MainForm_Title, form.Text);
+                Assert.True(Ui.Get<Button>(form, "connectButton").Visible);
+                Assert.False(Ui.Get<Button>(form, "disconnectButton").Visible);
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void StartWithoutTheAgentSaysSoAndCloses()
+        {
+            Ui.Settings();
+            Environment.SetEnvironmentVariable("VPNAPI_PROFILE", "/nonexistent/VpnApiProfile.xml");
+            bool closed = false;
+            try
+            {
+                using (var answers = new Answerer(f => f.Close()))
+                {
+                    var form = new MainForm();
+                    form.FormClosed += (s, e) => closed = true;
+                    form.Show();
+                    Assert.True(Ui.Pump(() => closed));
+                    Assert.Equal(Resources.Initialization_Failed_Message, Ui.Get<string>(answers.Seen.Single(), "msgbox_text"));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("VPNAPI_PROFILE", null);
+            }
+        }
+
+        [Fact]
+        public void ConnectPromptsSubmitsAndDisconnects()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                using (var answers = new Answerer(f => Ui.Fill(f, "alice", "secret")))
+                {
+                    Ui.Click(form, "connectButton");
+                    Assert.True(Ui.Pump(() => Ui.State(form) == "Connected to vpn.example.test."));
+                    Assert.IsType<DynamicInputDlg>(answers.Seen.Single());
+                }
+                Assert.True(Ui.Get<Button>(form, "disconnectButton").Visible);
+                Assert.False(Ui.Get<Button>(form, "connectButton").Visible);
+                Assert.Same(Ui.Get<object>(form, "connectedIcon"), form.Icon);
+                Assert.True(Ui.Pump(() => Ui.Get<Label>(form, "timeConnectedLabel").Text.StartsWith("00:00:0") &&
+                                          Ui.Get<Label>(form, "timeConnectedLabel").Text != "00:00:00"));
+                Assert.Contains("Status] Connected to vpn.example.test.", Ui.Messages(form));
+
+                Ui.Click(form, "disconnectButton");
+                Assert.True(Ui.Pump(() => Ui.State(form) == "Disconnected."));
+                Assert.True(Ui.Get<Button>(form, "connectButton").Visible);
+                Assert.False(Ui.Get<Button>(form, "disconnectButton").Visible);
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void ALoginFailurePromptsAgainAndCancelDisconnects()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                int prompts = 0;
+                using (var answers = new Answerer(f =>
+                {
+                    if (f is DynamicInputDlg && ++prompts == 1) Ui.Fill(f, "alice", "");
+                    else f.Close();
+                }))
+                {
+                    Ui.Click(form, "connectButton");
+                    Assert.True(Ui.Pump(() => answers.Seen.Count == 3 && Ui.State(form) == "Disconnected."));
+                    Assert.Equal(2, prompts);
+                    Assert.Contains("Error] Login failed.", Ui.Messages(form));
+                }
+                Assert.True(Ui.Get<Button>(form, "connectButton").Visible);
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void TheBannerIsShownAndItsAnswerDecidesTheConnection()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                bool accept = false;
+                using (var answers = new Answerer(f =>
+                {
+                    if (f is DynamicInputDlg) Ui.Fill(f, "alice", "secret");
+                    else Ui.Click(f, accept ? "acceptButton" : "declineButton");
+                }))
+                {
+                    Ui.Connect(form, "banner.example.test");
+                    Assert.True(Ui.Pump(() => answers.Seen.OfType<BannerDlg>().Any() && Ui.State(form) == "Disconnected."));
+                    Assert.Equal("Authorised users only.", Ui.Get<TextBox>(answers.Seen.OfType<BannerDlg>().Single(), "bannerTextBox").Text);
+
+                    accept = true;
+                    Ui.Connect(form, "banner.example.test");
+                    Assert.True(Ui.Pump(() => Ui.State(form) == "Connected to banner.example.test."));
+                    // the host's window hint
+                    Assert.True(Ui.Pump(() => !form.Visible));
+                }
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void ACertificateWarningIsAnsweredAsIgnoreSslErrorsSays()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                using (var answers = new Answerer(f => f.Close()))
+                {
+                    Ui.Connect(form, "expired.example.test");
+                    Assert.True(Ui.Pump(() => Ui.Messages(form).Contains("its certificate was not accepted") && Ui.State(form) == "Disconnected."));
+                    Assert.Contains("The certificate has expired.\nThe name does not match.\nConnection rejected", Ui.Messages(form));
+                    Assert.DoesNotContain(answers.Seen, f => f is DynamicInputDlg);
+                }
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+
+            Ui.Settings(s => s.IgnoreSslErrors = true);
+            form = Ui.Start();
+            try
+            {
+                using (var answers = new Answerer(f => f.Close()))
+                {
+                    Ui.Connect(form, "expired.example.test");
+                    Assert.True(Ui.Pump(() => answers.Seen.OfType<DynamicInputDlg>().Any()));
+                    Assert.Contains("Carrying on regardless.", Ui.Messages(form));
+                }
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void AutoConnectStartsAConnectionAtLoadOnlyWhenSet()
+        {
+            using (var answers = new Answerer(f => f.Close()))
+            {
+                Ui.Settings(s => s.AutoConnect = true);
+                MainForm form = Ui.Start();
+                Assert.True(Ui.Pump(() => answers.Seen.OfType<DynamicInputDlg>().Any()));
+                Ui.Stop(form);
+
+                Ui.Settings();
+                form = Ui.Start();
+                Ui.Pump(() => false, 1500);
+                Assert.Single(answers.Seen);
+                Assert.Equal("Disconnected.", Ui.State(form));
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void StatisticsListTheAgentsValuesWhileConnectedAndCloseOnlyHides()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                using (new Answerer(f => Ui.Fill(f, "alice", "secret")))
+                {
+                    Ui.Click(form, "connectButton");
+                    Assert.True(Ui.Pump(() => Ui.State(form) == "Connected to vpn.example.test."));
+                }
+                var statistics = Ui.Get<StatisticsDlg>(form, "statsDlg");
+                var list = Ui.Get<ListView>(statistics, "statsListView");
+                for (int shown = 0; shown < 2; shown++)
+                {
+                    Ui.Get<ToolStripMenuItem>(form, "statisticsToolStripMenuItem").PerformClick();
+                    list.Items.Clear();
+                    Assert.True(Ui.Pump(() => list.Items.Count == 4));
+                    Assert.Equal(new[] { "StatValueConnectTime", "StatValueState", "StatValueServerAddress", "StatValueTunnelGroup" },
+                                 list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                    Assert.Equal("vpn.example.test", list.Items[2].SubItems[1].Text);
+                    Assert.Equal("Staff", list.Items[3].SubItems[1].Text);
+                    statistics.Close();
+                    Assert.False(statistics.Visible);
+                    Assert.False(statistics.IsDisposed);
+                }
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void AServerAddedInPreferencesIsSavedAndListed()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                var names = new System.Collections.Generic.Queue<string>(new[] { "new.example.test", "VPN.Example.Test" });
+                using (var answers = new Answerer(f =>
+                {
+                    if (f is PreferencesDlg)
+                    {
+                        Ui.Get<ToolStripMenuItem>(f, "addServerToolStripMenuItem").PerformClick();
+                        Ui.Get<ToolStripMenuItem>(f, "addServerToolStripMenuItem").PerformClick();
+                        Ui.Click(f, "button1");
+                    }
+                    else if (f is TextInputBox)
+                    {
+                        Ui.Get<TextBox>(f, "valueTextBox").Text = names.Dequeue();
+                        Ui.Click(f, "okButton");
+                    }
+                    else f.Close();
+                }))
+                {
+                    Ui.Get<ToolStripMenuItem>(form, "preferencesToolStripMenuItem").PerformClick();
+                    Assert.Equal(new[] { "Preferences", "Enter Server Name", "Enter Server Name", "Duplicate Server" }, answers.Texts);
+                }
+                Assert.Equal(new[] { "new.example.test" }, new SwivelSettings().Hosts);
+                Assert.Contains("new.example.test", Ui.Get<ComboBox>(form, "connectToComboBox").Items.Cast<string>());
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+    }
+}
