@@ -24,6 +24,7 @@ namespace com.cydalix.anyconnect.client {
 		private TextBox swivelPassword;
 		private bool hasError;
 		private bool closing;
+		private bool bannerShown;
 		private Control focusControl;
 		private const int COLUMN = 0;
 		private Image image;
@@ -60,6 +61,7 @@ namespace com.cydalix.anyconnect.client {
 
 					switch (pe.PromptType) {
 						case PromptType.BANNER:
+							bannerShown = true;
 							bannerGroupBox.Show();
 							bannerGroupBox.Text = pe.PromptLabel;
 							bannerTextBox.Text = pe.Value;
@@ -120,7 +122,8 @@ namespace com.cydalix.anyconnect.client {
 			// The height counts only stored inputs, so each header row adds no height.
 			dynamicInputTableLayoutPanel.Height = inputControls.Count * CONTROL_HEIGHT;
 			var top = dynamicInputTableLayoutPanel.Bottom + CONTROL_OFFSET;
-			if (bannerGroupBox.Visible) {
+			// Visible is false until the dialog itself is shown, so the banner's own flag is used.
+			if (bannerShown) {
 				bannerGroupBox.Top = top;
 				top += bannerGroupBox.Height + CONTROL_OFFSET;
 			}
@@ -165,6 +168,7 @@ namespace com.cydalix.anyconnect.client {
 			dynamicInputTableLayoutPanel.RowCount = 0;
 			currentRow = 0;
 			inputControls.Clear();
+			bannerShown = false;
 			bannerGroupBox.Hide();
 			turingHolder.Hide();
 			btnRefresh.Hide();

@@ -29,6 +29,7 @@ namespace com.cydalix.anyconnect.client.Tests
             dialog = new DynamicInputDlg(new MainForm());
             prompt = Ui.Prompt("banner.example.test");
             dialog.CreateDynamicInputs(prompt);
+            Assert.True(Ui.Get<Button>(dialog, "okButton").Top > Ui.Get<GroupBox>(dialog, "bannerGroupBox").Bottom);
             dialog.Show();
             Assert.True(Ui.Get<GroupBox>(dialog, "bannerGroupBox").Visible);
             Assert.Equal("Access to this network is logged.", Ui.Get<TextBox>(dialog, "bannerTextBox").Text);
