@@ -61,6 +61,9 @@ namespace com.cydalix.anyconnect.client
         public MainForm()
         {
             InitializeComponent();
+            // The agent's notifications may arrive during Load; under Mono InvokeRequired stays
+            // false until the handle exists, so it is made before Load.
+            CreateHandle();
         }
 
         private void UpdateServers()

@@ -58,6 +58,13 @@ namespace com.cydalix.anyconnect.client
                 chkCiscoServers.Items.Add(host, settings.RequiresSwivel(host));
             }
             
+            // Servers added here before are only in the settings; they are listed too, so that OK
+            // does not drop them.
+            foreach (string host in settings.Hosts.Where(host => !chkCiscoServers.Items.Contains(host)))
+            {
+                chkCiscoServers.Items.Add(host, true);
+            }
+            
             string uiHostName = mainForm.DefaultHostName;
             // The default host is added if the host list lacks it, so it can always be marked.
             if(!chkCiscoServers.Items.Contains(uiHostName))

@@ -24,7 +24,7 @@ namespace com.cydalix.anyconnect.client.Tests
             Assert.Equal("Contractors", prompt.PromptEntry["group_list"].Value);
             Assert.NotSame(groups, panel.Controls.OfType<ComboBox>().Single());
             Assert.Equal("Contractors", panel.Controls.OfType<ComboBox>().Single().SelectedItem);
-            dialog.Dispose();
+            Ui.Stop(dialog);
 
             dialog = new DynamicInputDlg(new MainForm());
             prompt = Ui.Prompt("banner.example.test");
@@ -39,7 +39,7 @@ namespace com.cydalix.anyconnect.client.Tests
             Assert.Equal("alice", prompt.PromptEntry["username"].Value);
             Assert.Equal("secret", prompt.PromptEntry["password"].Value);
             Assert.Equal("true", prompt.PromptEntry["remember"].Value);
-            dialog.Dispose();
+            Ui.Stop(dialog);
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using System.Windows.Forms;
 using com.cydalix.anyconnect.client.Properties;
 using Xunit;
@@ -31,26 +34,86 @@ namespace com.cydalix.anyconnect.client.Tests
         }
 
         [Fact]
-        public void StartWithoutTheAgentSaysSoAndCloses()
+        public void StartWithoutTheAgentSaysSoAndEnds()
         {
             Ui.Settings();
             Environment.SetEnvironmentVariable("VPNAPI_PROFILE", "/nonexistent/VpnApiProfile.xml");
-            bool closed = false;
+            string message = null;
             try
             {
-                using (var answers = new Answerer(f => f.Close()))
+                Assert.True(Ui.RunMain(form => new Answerer(f =>
                 {
-                    var form = new MainForm();
-                    form.FormClosed += (s, e) => closed = true;
-                    form.Show();
-                    Assert.True(Ui.Pump(() => closed));
-                    Assert.Equal(Resources.Initialization_Failed_Message, Ui.Get<string>(answers.Seen.Single(), "msgbox_text"));
-                }
+                    message = Ui.Get<string>(f, "msgbox_text");
+                    f.Close();
+                })));
+                Assert.Equal(Resources.Initialization_Failed_Message, message);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("VPNAPI_PROFILE", null);
             }
+        }
+
+        [Fact]
+        public void TheAgentsWebLaunchHostIsShownInConnectTo()
+        {
+            Ui.Settings();
+            string profile = Path.GetTempFileName();
+            XDocument sample = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VpnApiProfile.xml"));
+            sample.Root.SetAttributeValue("webLaunchHost", "launch.example.test");
+            sample.Save(profile);
+            Environment.SetEnvironmentVariable("VPNAPI_PROFILE", profile);
+            MainForm form = Ui.Start();
+            try
+            {
+                Assert.True(Ui.Pump(() => Ui.Get<ComboBox>(form, "connectToComboBox").Text == "launch.example.test"));
+            }
+            finally
+            {
+                Ui.Stop(form);
+                Environment.SetEnvironmentVariable("VPNAPI_PROFILE", null);
+                File.Delete(profile);
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheTitleAndTheVersion()
+        {
+            Ui.Settings();
+            MainForm form = Ui.Start();
+            try
+            {
+                string title = null, version = null;
+                using (new Answerer(f =>
+                {
+                    title = Ui.Get<Label>(f, "titleLabel").Text;
+                    version = Ui.Get<Label>(f, "versionLabel").Text;
+                    f.Close();
+                }))
+                {
+                    Ui.Get<ToolStripMenuItem>(form, "aboutToolStripMenuItem").PerformClick();
+                }
+                Assert.Equal(Resources.MainForm_Title, title);
+                Assert.Equal("Version " + typeof(MainForm).Assembly.GetName().Version, version);
+            }
+            finally
+            {
+                Ui.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void ClosingHidesToTheTrayWhereOpenShowsItAndQuitEnds()
+        {
+            Ui.Settings();
+            Assert.True(Ui.RunMain(form => form.Load += (s, e) => form.BeginInvoke(new Action(() =>
+            {
+                form.Close();
+                Assert.False(form.Visible);
+                Ui.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
+                Assert.True(form.Visible);
+                Ui.Get<ToolStripMenuItem>(form, "quitToolStripMenuItem").PerformClick();
+            }))));
         }
 
         [Fact]
@@ -103,6 +166,9 @@ namespace com.cydalix.anyconnect.client.Tests
                     Assert.Equal(2, prompts);
                     Assert.Contains("Error] Login failed.", Ui.Messages(form));
                 }
+                Ui.Get<ToolStripMenuItem>(form, "messagesToolStripMenuItem").PerformClick();
+                Ui.Click(Ui.Get<MessagesDlg>(form, "messagesDlg"), "clearButton");
+                Assert.Equal("", Ui.Messages(form));
                 Assert.True(Ui.Get<Button>(form, "connectButton").Visible);
             }
             finally
@@ -199,7 +265,7 @@ namespace com.cydalix.anyconnect.client.Tests
         }
 
         [Fact]
-        public void StatisticsListTheAgentsValuesWhileConnectedAndCloseOnlyHides()
+        public void StatisticsListTheAgentsValuesWhileConnectedAndTheTrayDisconnects()
         {
             Ui.Settings();
             MainForm form = Ui.Start();
@@ -225,6 +291,8 @@ namespace com.cydalix.anyconnect.client.Tests
                     Assert.False(statistics.Visible);
                     Assert.False(statistics.IsDisposed);
                 }
+                Ui.Get<ToolStripMenuItem>(form, "disconnectedToolStripMenuItem").PerformClick();
+                Assert.True(Ui.Pump(() => Ui.State(form) == "Disconnected."));
             }
             finally
             {
@@ -233,19 +301,23 @@ namespace com.cydalix.anyconnect.client.Tests
         }
 
         [Fact]
-        public void AServerAddedInPreferencesIsSavedAndListed()
+        public void AServerAddedInPreferencesIsSavedListedAndKeptUntilDeleted()
         {
             Ui.Settings();
             MainForm form = Ui.Start();
             try
             {
-                var names = new System.Collections.Generic.Queue<string>(new[] { "new.example.test", "VPN.Example.Test" });
+                var names = new Queue<string>(new[] { "new.example.test", "VPN.Example.Test" });
+                var preferences = Ui.Get<ToolStripMenuItem>(form, "preferencesToolStripMenuItem");
+                var hosts = Ui.Get<ComboBox>(form, "connectToComboBox");
+                bool listed = false;
                 using (var answers = new Answerer(f =>
                 {
                     if (f is PreferencesDlg)
                     {
-                        Ui.Get<ToolStripMenuItem>(f, "addServerToolStripMenuItem").PerformClick();
-                        Ui.Get<ToolStripMenuItem>(f, "addServerToolStripMenuItem").PerformClick();
+                        var add = Ui.Get<ToolStripMenuItem>(f, "addServerToolStripMenuItem");
+                        add.PerformClick();
+                        add.PerformClick();
                         Ui.Click(f, "button1");
                     }
                     else if (f is TextInputBox)
@@ -256,11 +328,30 @@ namespace com.cydalix.anyconnect.client.Tests
                     else f.Close();
                 }))
                 {
-                    Ui.Get<ToolStripMenuItem>(form, "preferencesToolStripMenuItem").PerformClick();
+                    preferences.PerformClick();
                     Assert.Equal(new[] { "Preferences", "Enter Server Name", "Enter Server Name", "Duplicate Server" }, answers.Texts);
                 }
                 Assert.Equal(new[] { "new.example.test" }, new SwivelSettings().Hosts);
-                Assert.Contains("new.example.test", Ui.Get<ComboBox>(form, "connectToComboBox").Items.Cast<string>());
+                Assert.Contains("new.example.test", hosts.Items.Cast<string>());
+
+                using (new Answerer(f =>
+                {
+                    if (f is PreferencesDlg)
+                    {
+                        var servers = Ui.Get<CheckedListBox>(f, "chkCiscoServers");
+                        listed = servers.CheckedItems.Contains("new.example.test");
+                        servers.SelectedItem = "new.example.test";
+                        Ui.Get<ToolStripMenuItem>(f, "deleteToolStripMenuItem").PerformClick();
+                        Ui.Click(f, "button1");
+                    }
+                    else f.DialogResult = DialogResult.Yes;
+                }))
+                {
+                    preferences.PerformClick();
+                }
+                Assert.True(listed);
+                Assert.Empty(new SwivelSettings().Hosts);
+                Assert.DoesNotContain("new.example.test", hosts.Items.Cast<string>());
             }
             finally
             {

@@ -10,7 +10,7 @@ namespace com.cydalix.anyconnect.client.Tests
     public class SecurityStringTests
     {
         [Fact]
-        public void TheTuringImageOfTheUserIsShownAndAFailedFetchIsReportedOnce()
+        public void TheTuringImageOrMessageOfTheUserIsShownAndAFailedFetchIsReportedOnce()
         {
             DynamicInputDlg dialog;
             using (var server = new Server(Ui.Png(123, 45)))
@@ -20,6 +20,12 @@ namespace com.cydalix.anyconnect.client.Tests
                 var holder = Ui.Get<PictureBox>(dialog, "turingHolder");
                 Assert.True(Ui.Pump(() => holder.Image.Width == 123));
                 Assert.Equal(new[] { "/pinsafe/SCImage?username=alice" }, server.Requests);
+
+                Ui.Settings(s => { s.SwivelUrl = server.Url; s.AddHost("vpn.example.test"); s.SendMessage = true; });
+                DynamicInputDlg message = Ui.Dialog("vpn.example.test", "bob");
+                Assert.True(Ui.Pump(() => Ui.Get<PictureBox>(message, "turingHolder").Image.Width == 123));
+                Assert.Equal("/pinsafe/DCMessage?username=bob", server.Requests.Last());
+                Ui.Stop(message);
             }
             var refresh = Ui.Get<Button>(dialog, "btnRefresh");
             using (var answers = new Answerer(f => f.Close()))
@@ -29,7 +35,7 @@ namespace com.cydalix.anyconnect.client.Tests
                 Ui.Pump(() => false, 500);
                 Assert.Equal(new[] { Resources.Turing_Read_Error_Title }, answers.Texts);
             }
-            dialog.Dispose();
+            Ui.Stop(dialog);
         }
 
         [Fact]
@@ -52,7 +58,7 @@ namespace com.cydalix.anyconnect.client.Tests
                 Assert.Equal("72", passwords[1].Text);
                 Ui.Click(dialog, "btnPinpadClear");
                 Assert.Equal("", passwords[1].Text);
-                dialog.Dispose();
+                Ui.Stop(dialog);
             }
         }
     }

@@ -120,10 +120,50 @@ namespace com.cydalix.anyconnect.client.Tests
             return form;
         }
 
+        /// <summary>
+        /// Runs the main window in its own message loop on a new thread, as Program.Main does, and
+        /// tells whether that loop ended. The set-up runs on that thread before the loop starts.
+        /// </summary>
+        public static bool RunMain(Action<MainForm> setUp)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    var form = new MainForm();
+                    setUp(form);
+                    Application.Run(form);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            bool ended = thread.Join(15000);
+            Assert.Null(failure);
+            return ended;
+        }
+
+        /// <summary>
+        /// Ends a main window and its dialogs without quitting, so that no other test's windows
+        /// are left open.
+        /// </summary>
         public static void Stop(MainForm form)
         {
             Get<VpnApiClass>(form, "vpnApi")?.Detach();
+            Get<Form>(form, "statsDlg").Dispose();
+            Get<Form>(form, "messagesDlg").Dispose();
             form.Dispose();
+        }
+
+        public static void Stop(DynamicInputDlg dialog)
+        {
+            dialog.Dispose();
+            Stop(Get<MainForm>(dialog, "parent"));
         }
 
         public static string State(MainForm form) => Get<Label>(form, "stateLabel").Text;
@@ -201,6 +241,7 @@ namespace com.cydalix.anyconnect.client.Tests
     {
         public readonly List<Form> Seen = new List<Form>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        private Exception failure;
 
         public Answerer(Action<Form> answer)
         {
@@ -210,7 +251,19 @@ namespace com.cydalix.anyconnect.client.Tests
                 if (form != null && !Seen.Contains(form))
                 {
                     Seen.Add(form);
-                    form.BeginInvoke(new Action(() => answer(form)));
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        try
+                        {
+                            answer(form);
+                        }
+                        catch (Exception error)
+                        {
+                            // a failed answer must not leave the dialog waiting
+                            failure = failure ?? error;
+                            form.Close();
+                        }
+                    }));
                 }
             };
             timer.Start();
@@ -218,7 +271,14 @@ namespace com.cydalix.anyconnect.client.Tests
 
         public IEnumerable<string> Texts => Seen.Select(f => f.Text);
 
-        public void Dispose() => timer.Dispose();
+        public void Dispose()
+        {
+            timer.Dispose();
+            if (failure != null)
+            {
+                throw failure;
+            }
+        }
     }
 
     /// <summary>
