@@ -89,7 +89,8 @@ namespace com.cydalix.anyconnect.client.Tests
         }
 
         /// <summary>
-        /// Writes the settings file from the defaults, with AutoConnect off unless the change sets it.
+        /// Writes the settings file from the defaults, with AutoConnect off and no proxy for the
+        /// local servers, unless the change sets them.
         /// </summary>
         public static void Settings(Action<SwivelSettings> change = null)
         {
@@ -97,7 +98,7 @@ namespace com.cydalix.anyconnect.client.Tests
             {
                 File.Delete(SettingsPath);
             }
-            var settings = new SwivelSettings { AutoConnect = false };
+            var settings = new SwivelSettings { AutoConnect = false, UseAutomaticProxy = false };
             change?.Invoke(settings);
             settings.SaveSettings();
         }
