@@ -24,18 +24,7 @@ namespace com.cydalix.anyconnect.client
             {
                 ServicePointManager.SecurityProtocol = settings.TlsProtocol;
                 var request = WebRequest.Create(url);
-                if (settings.UseAutomaticProxy)
-                {
-                    request.Proxy = WebRequest.DefaultWebProxy;
-                }
-                else if (settings.UseNoProxy)
-                {
-                    request.Proxy = null;
-                }
-                else
-                {
-                    request.Proxy = new WebProxy(settings.WebProxy);
-                }
+                request.Proxy = settings.Proxy;
                 using (var response = (HttpWebResponse)request.GetResponse())
                 {
                     Logger.Log("Connection test of {0}: {1} {2}", url, (int)response.StatusCode, response.StatusDescription);

@@ -394,13 +394,7 @@ namespace com.cydalix.anyconnect.client {
 			ServicePointManager.SecurityProtocol = settings.TlsProtocol;
 			try {
 				var wc = new WebClient();
-				if (settings.UseAutomaticProxy) {
-					wc.Proxy = WebRequest.DefaultWebProxy;
-				} else if (settings.UseNoProxy) {
-					wc.Proxy = null;
-				} else {
-					wc.Proxy = new WebProxy(settings.WebProxy);
-				}
+				wc.Proxy = settings.Proxy;
 				wc.OpenReadCompleted += ImageOpenReadCompleted;
 				wc.OpenReadAsync(new Uri(settings.TuringUrl + Username));
 			} catch (Exception ex) {
@@ -417,13 +411,7 @@ namespace com.cydalix.anyconnect.client {
 			ServicePointManager.SecurityProtocol = settings.TlsProtocol;
 			try {
 				var wc = new WebClient();
-				if (settings.UseAutomaticProxy) {
-					wc.Proxy = WebRequest.DefaultWebProxy;
-				} else if (settings.UseNoProxy) {
-					wc.Proxy = null;
-				} else {
-					wc.Proxy = new WebProxy(settings.WebProxy);
-				}
+				wc.Proxy = settings.Proxy;
 				wc.OpenReadCompleted += ImageOpenReadCompleted;
 				wc.OpenReadAsync(new Uri(settings.MessageUrl + Username));
 			} catch (Exception ex) {

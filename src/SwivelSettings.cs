@@ -51,6 +51,13 @@ namespace com.cydalix.anyconnect.client {
         public string WebProxy { get; set; }
 
         /// <summary>
+        /// The proxy that requests to the Swivel server go through: the system's, none, or WebProxy.
+        /// </summary>
+        public IWebProxy Proxy {
+            get { return UseAutomaticProxy ? WebRequest.DefaultWebProxy : UseNoProxy ? null : new WebProxy(WebProxy); }
+        }
+
+        /// <summary>
         /// An empty or null host never requires Swivel, even when RequiresSwivelByDefault is set.
         /// </summary>
         public bool RequiresSwivel(string host) {
