@@ -55,6 +55,7 @@ namespace com.cydalix.anyconnect.client
 
         private bool vpnConnected;
         private bool ignoreSslErrors = false;
+        private bool autoConnect;
 
         private SecurityProtocolType protocol;
 
@@ -70,6 +71,7 @@ namespace com.cydalix.anyconnect.client
         {
             var ss = new SwivelSettings();
             ignoreSslErrors = ss.IgnoreSslErrors;
+            autoConnect = ss.AutoConnect;
 
             connectToComboBox.Items.Clear();
 
@@ -197,7 +199,7 @@ namespace com.cydalix.anyconnect.client
 
                 Text = Resources.MainForm_Title;
 
-                if (new SwivelSettings().AutoConnect)
+                if (autoConnect)
                 {
                     ConnectButtonClick(connectButton, EventArgs.Empty);
                 }
