@@ -95,21 +95,19 @@ namespace VpnApiLib
                 entry.Value = "";
             }
             State(VPNState.Connecting, "Connecting to " + host.Name + ".");
-            if (host.CertErrors != null)
+            if (host.CertErrors != null || host.CertBlocked)
             {
                 Queue(() =>
                 {
                     certAccepted = false;
-                    VpnCertWarningNotification?.Invoke(host.Name, new StringCollection(host.CertErrors), false);
-                    AfterCertificate(host);
-                });
-            }
-            else if (host.CertBlocked)
-            {
-                Queue(() =>
-                {
-                    certAccepted = false;
-                    VpnCertBlockedNotification?.Invoke(host.Name);
+                    if (host.CertErrors != null)
+                    {
+                        VpnCertWarningNotification?.Invoke(host.Name, new StringCollection(host.CertErrors), false);
+                    }
+                    else
+                    {
+                        VpnCertBlockedNotification?.Invoke(host.Name);
+                    }
                     AfterCertificate(host);
                 });
             }
