@@ -536,7 +536,7 @@ namespace com.cydalix.anyconnect.client {
 		}
 
 		private void btnRefresh_Click(object sender, EventArgs e) {
-			RefreshTuringImage();
+			RefreshSecurityString();
 		}
 
 		private void DynamicInputDlg_Activated(object sender, EventArgs e) {

@@ -486,6 +486,7 @@ namespace com.cydalix.anyconnect.client
 
         private void VpnExitNotify()
         {
+            closingForm = true;
             Close();
         }
 
@@ -594,6 +595,7 @@ namespace com.cydalix.anyconnect.client
                     break;
 
                 case WMHint.Close:
+                    closingForm = true;
                     ShutdownClient();
                     break;
             }
@@ -642,6 +644,7 @@ namespace com.cydalix.anyconnect.client
         private void ShutdownClient()
         {
             vpnApi?.Detach();
+            notifyIcon.Dispose();
 
             Application.Exit();
         }
@@ -712,6 +715,7 @@ namespace com.cydalix.anyconnect.client
         private void NotifyIconMouseDoubleClick(object sender, MouseEventArgs e)
         {
             Show();
+            WindowState = FormWindowState.Normal;
             BringToFront();
         }
 
@@ -735,6 +739,7 @@ namespace com.cydalix.anyconnect.client
         private void OpenToolStripMenuItemClick(object sender, EventArgs e)
         {
             Show();
+            WindowState = FormWindowState.Normal;
             BringToFront();
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Linq;
 using System.Windows.Forms;
 using com.cydalix.anyconnect.client.Properties;
@@ -112,8 +113,40 @@ namespace com.cydalix.anyconnect.client.Tests
                 Assert.False(form.Visible);
                 Ui.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
                 Assert.True(form.Visible);
+                form.WindowState = FormWindowState.Minimized;
+                Ui.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
+                // Without a window manager X keeps no minimised state, so the state that the form
+                // was last asked for is read where Mono's Form holds it.
+                Assert.Equal(FormWindowState.Normal, typeof(Form).GetField("window_state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                 Ui.Get<ToolStripMenuItem>(form, "quitToolStripMenuItem").PerformClick();
             }))));
+        }
+
+        [Fact]
+        public void TheAgentsCloseHintAndItsExitEndTheProgram()
+        {
+            Ui.Settings();
+            string profile = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("VPNAPI_PROFILE", profile);
+            try
+            {
+                foreach (var ending in new[] { new XAttribute("wmHint", "Close"), new XAttribute("exit", "The agent stopped.") })
+                {
+                    XDocument sample = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VpnApiProfile.xml"));
+                    sample.Root.Element("Host").Add(ending);
+                    sample.Save(profile);
+                    Assert.True(Ui.RunMain(form =>
+                    {
+                        new Answerer(f => Ui.Fill(f, "alice", "secret"));
+                        form.Load += (s, e) => form.BeginInvoke(new Action(() => Ui.Click(form, "connectButton")));
+                    }));
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("VPNAPI_PROFILE", null);
+                File.Delete(profile);
+            }
         }
 
         [Fact]

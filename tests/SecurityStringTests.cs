@@ -25,6 +25,9 @@ namespace com.cydalix.anyconnect.client.Tests
                 DynamicInputDlg message = Ui.Dialog("vpn.example.test", "bob");
                 Assert.True(Ui.Pump(() => Ui.Get<PictureBox>(message, "turingHolder").Image.Width == 123));
                 Assert.Equal("/pinsafe/DCMessage?username=bob", server.Requests.Last());
+                Ui.Click(message, "btnRefresh");
+                Assert.True(Ui.Pump(() => server.Requests.Count == 3));
+                Assert.Equal("/pinsafe/DCMessage?username=bob", server.Requests.Last());
                 Ui.Stop(message);
             }
             var refresh = Ui.Get<Button>(dialog, "btnRefresh");

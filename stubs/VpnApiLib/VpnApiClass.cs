@@ -218,6 +218,10 @@ namespace VpnApiLib
                 WMHint hint = (WMHint)Enum.Parse(typeof(WMHint), host.WmHint);
                 Queue(() => VpnWMHintNotification?.Invoke(hint, WMHintReason.AgentRequest));
             }
+            if (host.Exit != null)
+            {
+                Queue(() => VpnExitNotification?.Invoke(host.Exit, 0));
+            }
             StopStats();
             statsTimer = new Timer(_ => Queue(() => VpnStatsNotification?.Invoke(new VpnStats(host, DateTime.Now - connectStart))),
                                    null, 1000, 1000);
@@ -261,6 +265,7 @@ namespace VpnApiLib
             public readonly bool IsDefault;
             public readonly string Banner;
             public readonly string WmHint;
+            public readonly string Exit;
             public readonly string[] CertErrors;
             public readonly bool CertBlocked;
             public readonly ConnectPromptInfo Prompt;
@@ -271,6 +276,7 @@ namespace VpnApiLib
                 IsDefault = (bool?)e.Attribute("default") ?? false;
                 Banner = (string)e.Attribute("banner");
                 WmHint = (string)e.Attribute("wmHint");
+                Exit = (string)e.Attribute("exit");
                 CertErrors = ((string)e.Attribute("certErrors"))?.Split(';');
                 CertBlocked = (bool?)e.Attribute("certBlocked") ?? false;
                 Prompt = new ConnectPromptInfo((string)e.Attribute("message"),
