@@ -396,7 +396,7 @@ namespace com.cydalix.anyconnect.client {
 				var wc = new WebClient();
 				wc.Proxy = settings.Proxy;
 				wc.OpenReadCompleted += ImageOpenReadCompleted;
-				wc.OpenReadAsync(new Uri(settings.TuringUrl + Username));
+				wc.OpenReadAsync(new Uri(settings.TuringUrl + WebUtility.UrlEncode(Username)));
 			} catch (Exception ex) {
 				Logger.LogException(ex);
 			}
@@ -413,7 +413,7 @@ namespace com.cydalix.anyconnect.client {
 				var wc = new WebClient();
 				wc.Proxy = settings.Proxy;
 				wc.OpenReadCompleted += ImageOpenReadCompleted;
-				wc.OpenReadAsync(new Uri(settings.MessageUrl + Username));
+				wc.OpenReadAsync(new Uri(settings.MessageUrl + WebUtility.UrlEncode(Username)));
 			} catch (Exception ex) {
 				Logger.LogException(ex);
 			}
@@ -430,9 +430,11 @@ namespace com.cydalix.anyconnect.client {
 			Stream stream = null;
 			try {
 				stream = result.Result;
+				var previous = image;
 				image = Image.FromStream(stream);
 				turingHolder.Visible = true;
 				turingHolder.Image = image;
+				previous?.Dispose();
 			} catch (Exception ex) {
 				// hasError limits the error box to one per request and is reset when the next
 				// request starts.
@@ -482,6 +484,10 @@ namespace com.cydalix.anyconnect.client {
 					// request so that all ten images belong to one pad.
 					padno = (int)(BitConverter.ToUInt32(bytes, 0) % 1000000);
 				}
+				if (settings.IgnoreSslErrors) {
+					ServicePointManager.ServerCertificateValidationCallback = AcceptServerCertificate;
+				}
+				ServicePointManager.SecurityProtocol = settings.TlsProtocol;
 				pinpadPanel.Visible = true;
 				// Digit 0 is fetched first as a probe. If it reports failure, the panel is hidden
 				// and the other nine requests are not made.
@@ -517,21 +523,25 @@ namespace com.cydalix.anyconnect.client {
 		private void ShowPinpadDigitSync(Button button, int padno) {
 			try {
 				var wc = new WebClient();
+				wc.Proxy = settings.Proxy;
 				// The pad number and the button's Tag digit are appended after the user name; for
 				// example, pad 42 and button "7" give "&padno=42:7".
-				var pinpadUri = new Uri(settings.PinpadUrl + Username + "&padno=" + padno + ":" + button.Tag);
+				var pinpadUri = new Uri(settings.PinpadUrl + WebUtility.UrlEncode(Username) + "&padno=" + padno + ":" + button.Tag);
 				using (var stream = wc.OpenRead(pinpadUri)) {
 					ShowPinpadImage(button, stream);
 				}
 			} catch (Exception ex) {
 				Logger.LogException(ex);
+				throw;
 			}
 		}
 
 		private void ShowPinpadImage(Button btn, Stream imageStream) {
 			if (btn != null && imageStream != null) {
+				var previous = btn.Image;
 				image = Image.FromStream(imageStream);
 				btn.Image = image;
+				previous?.Dispose();
 			}
 		}
 

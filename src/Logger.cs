@@ -8,6 +8,7 @@ namespace com.cydalix.anyconnect.client
 	public class Logger : IDisposable
 	{
 		private static Logger instance;
+		private static readonly object instanceLock = new object();
 		private readonly string location;
 		private readonly Timer queueHandler;
 
@@ -47,9 +48,12 @@ namespace com.cydalix.anyconnect.client
 		{
 			get
 			{
-				// Created lazily on first use; the first log call creates the folder and writes
-				// the startup entry.
-				return instance ?? (instance = new Logger());
+				// Created lazily on first use, once for all threads; the first log call creates the
+				// folder and writes the startup entry.
+				lock (instanceLock)
+				{
+					return instance ?? (instance = new Logger());
+				}
 			}
 		}
 
@@ -81,7 +85,8 @@ namespace com.cydalix.anyconnect.client
 								   AutoReset = false
 							   };
 			queueHandler.Elapsed += MessageQueueHandler;
-
+			// What is still queued when the program ends is written then.
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Dispose();
 		}
 
 		private static string CommonDataPath

@@ -185,8 +185,10 @@ namespace com.cydalix.anyconnect.client
                     {
                         try
                         {
-                            var image = Image.FromStream(stream);
-                            logoBox.Image = image;
+                            using (var image = Image.FromStream(stream))
+                            {
+                                logoBox.Image = new Bitmap(image);
+                            }
                         }
                         catch
                         {
@@ -631,7 +633,7 @@ namespace com.cydalix.anyconnect.client
                 VpnState(sb.ToString(), MessageType.Modal); //modal
             }
             vpnApi.set_CertWarningResponse(ignoreSslErrors, true);
-            vpnApi.CertBlockedResponse = true;
+            vpnApi.CertBlockedResponse = ignoreSslErrors;
         }
 
         #region FORM CLOSING
@@ -789,7 +791,7 @@ namespace com.cydalix.anyconnect.client
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!closingForm)
+            if (!closingForm && e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
                 Hide();

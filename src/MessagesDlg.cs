@@ -45,10 +45,13 @@ namespace com.cydalix.anyconnect.client
 
         private void MessagesDlgFormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancelling the close and hiding keeps the form and its log alive, so later messages
-            // still collect and reopening shows them.
-            e.Cancel = true;
-            this.Hide();
+            // Cancelling the user's close and hiding keeps the form and its log alive, so later
+            // messages still collect and reopening shows them; any other close goes ahead.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
         }
 
         private void Button1Click(object sender, EventArgs e)

@@ -27,9 +27,12 @@ namespace com.cydalix.anyconnect.client
 
         private void StatisticsDlgFormClosing(object sender, FormClosingEventArgs e)
         {
-            // The one instance is shown again later, so closing only hides it.
-            e.Cancel = true;
-            Hide();
+            // The one instance is shown again later, so the user's close only hides it.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
         }
     }
 }

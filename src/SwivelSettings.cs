@@ -293,9 +293,7 @@ namespace com.cydalix.anyconnect.client {
                 return;
             }
 
-            // Missing elements keep or reset to the values below, but AutoConnect falls back to
-            // false here while SetDefaults uses true, so a file without that element behaves
-            // differently from having no file at all.
+            // Missing elements keep or reset to the values below; the defaults match SetDefaults.
             doc.Load(settingsPath);
             XmlElement docElem = doc.DocumentElement;
             if (docElem != null) {
@@ -322,7 +320,7 @@ namespace com.cydalix.anyconnect.client {
                 ShowPinpad = GetBoolElement(docElem, SHOW_PINPAD, false);
                 SendMessage = GetBoolElement(docElem, SEND_MESSAGE, false);
                 AutoShowImage = GetBoolElement(docElem, AUTO_SHOW, true);
-                AutoConnect = GetBoolElement(docElem, AUTO_CONNECT, false);
+                AutoConnect = GetBoolElement(docElem, AUTO_CONNECT, true);
                 SaveUsername = GetBoolElement(docElem, SAVE_USERNAME, true);
 
                 PasswordIndex = 0;

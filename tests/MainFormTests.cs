@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -107,8 +108,12 @@ namespace com.cydalix.anyconnect.client.Tests
         public void ClosingHidesToTheTrayWhereOpenShowsItAndQuitEnds()
         {
             Ui.Settings();
+            MainForm main = null;
             Assert.True(Ui.RunMain(form => form.Load += (s, e) => form.BeginInvoke(new Action(() =>
             {
+                main = form;
+                Ui.Get<ToolStripMenuItem>(form, "messagesToolStripMenuItem").PerformClick();
+                Ui.Get<ToolStripMenuItem>(form, "statisticsToolStripMenuItem").PerformClick();
                 form.Close();
                 Assert.False(form.Visible);
                 Ui.Get<ToolStripMenuItem>(form, "openToolStripMenuItem").PerformClick();
@@ -120,6 +125,8 @@ namespace com.cydalix.anyconnect.client.Tests
                 Assert.Equal(FormWindowState.Normal, typeof(Form).GetField("window_state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                 Ui.Get<ToolStripMenuItem>(form, "quitToolStripMenuItem").PerformClick();
             }))));
+            // quitting closes the windows that closing only hides
+            Assert.True(Ui.Get<Form>(main, "messagesDlg").IsDisposed && Ui.Get<Form>(main, "statsDlg").IsDisposed);
         }
 
         [Fact]
@@ -145,6 +152,30 @@ namespace com.cydalix.anyconnect.client.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("VPNAPI_PROFILE", null);
+                File.Delete(profile);
+            }
+        }
+
+        [Fact]
+        public void WhatIsLoggedJustBeforeTheProgramEndsIsWritten()
+        {
+            string closed = "http://localhost:" + Server.FreePort() + "/pinsafe/";
+            Ui.Settings(s => { s.AutoConnect = true; s.SwivelUrl = closed; });
+            string profile = Path.GetTempFileName();
+            File.WriteAllText(profile, "<VpnApiProfile><Host name=\"quick.example.test\" wmHint=\"Close\" /></VpnApiProfile>");
+            var start = new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Client.exe")) { UseShellExecute = false };
+            start.EnvironmentVariables["VPNAPI_PROFILE"] = profile;
+            try
+            {
+                // it connects on start and ends at the agent's Close hint, well before the log's timer
+                using (Process client = Process.Start(start))
+                {
+                    Assert.True(client.WaitForExit(15000));
+                }
+                Assert.Contains("Connection test of " + closed + " failed: ", Ui.FlushLog());
+            }
+            finally
+            {
                 File.Delete(profile);
             }
         }
@@ -253,6 +284,8 @@ namespace com.cydalix.anyconnect.client.Tests
                     Ui.Connect(form, "expired.example.test");
                     Assert.True(Ui.Pump(() => Ui.Messages(form).Contains("its certificate was not accepted") && Ui.State(form) == "Disconnected."));
                     Assert.Contains("The certificate has expired.\nThe name does not match.\nConnection rejected", Ui.Messages(form));
+                    Ui.Connect(form, "untrusted.example.test");
+                    Assert.True(Ui.Pump(() => Ui.Messages(form).Contains("untrusted.example.test was stopped")));
                     Assert.DoesNotContain(answers.Seen, f => f is DynamicInputDlg);
                 }
             }
@@ -270,6 +303,8 @@ namespace com.cydalix.anyconnect.client.Tests
                     Ui.Connect(form, "expired.example.test");
                     Assert.True(Ui.Pump(() => answers.Seen.OfType<DynamicInputDlg>().Any()));
                     Assert.Contains("Carrying on regardless.", Ui.Messages(form));
+                    Ui.Connect(form, "untrusted.example.test");
+                    Assert.True(Ui.Pump(() => answers.Seen.OfType<DynamicInputDlg>().Count() == 2));
                 }
             }
             finally

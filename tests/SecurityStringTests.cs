@@ -44,10 +44,12 @@ namespace com.cydalix.anyconnect.client.Tests
         [Fact]
         public void PinpadDigitsComeFromOnePadAndGoIntoTheChosenPasswordField()
         {
+            DynamicInputDlg dialog;
             using (var server = new Server(Ui.Png(30, 30)))
             {
-                Ui.Settings(s => { s.SwivelUrl = server.Url; s.RequiresSwivelByDefault = true; s.ShowPinpad = true; s.PasswordIndex = 1; });
-                DynamicInputDlg dialog = Ui.Dialog("twofactor.example.test", "alice");
+                // the pad's server is reached only through the proxy that the settings name
+                Ui.Settings(s => { s.SwivelUrl = "http://pinpad.example.test/pinsafe/"; s.WebProxy = server.Url; s.RequiresSwivelByDefault = true; s.ShowPinpad = true; s.PasswordIndex = 1; });
+                dialog = Ui.Dialog("twofactor.example.test", "alice");
                 var pads = server.Requests.Select(r => Regex.Match(r, @"^/pinsafe/SCPinPad\?username=alice&padno=(\d+):(\d)$")).ToList();
                 Assert.Equal(Enumerable.Range(0, 10).Select(d => d.ToString()), pads.Select(m => m.Groups[2].Value));
                 Assert.Single(pads.Select(m => m.Groups[1].Value).Distinct());
@@ -61,8 +63,11 @@ namespace com.cydalix.anyconnect.client.Tests
                 Assert.Equal("72", passwords[1].Text);
                 Ui.Click(dialog, "btnPinpadClear");
                 Assert.Equal("", passwords[1].Text);
-                Ui.Stop(dialog);
             }
+            // a pad that cannot be fetched is hidden
+            Ui.Click(dialog, "btnPinpadRefresh");
+            Assert.False(Ui.Get<Panel>(dialog, "pinpadPanel").Visible);
+            Ui.Stop(dialog);
         }
     }
 }

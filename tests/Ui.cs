@@ -293,7 +293,8 @@ namespace com.cydalix.anyconnect.client.Tests
 
         public Server(byte[] body)
         {
-            listener.Prefixes.Add(Url);
+            // any host name, so that it also answers as a proxy
+            listener.Prefixes.Add(Url.Replace("localhost", "+"));
             listener.Start();
             new Thread(() =>
             {

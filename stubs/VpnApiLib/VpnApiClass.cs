@@ -100,6 +100,7 @@ namespace VpnApiLib
                 Queue(() =>
                 {
                     certAccepted = false;
+                    CertBlockedResponse = false;
                     if (host.CertErrors != null)
                     {
                         VpnCertWarningNotification?.Invoke(host.Name, new StringCollection(host.CertErrors), false);
@@ -107,6 +108,7 @@ namespace VpnApiLib
                     else
                     {
                         VpnCertBlockedNotification?.Invoke(host.Name);
+                        certAccepted = CertBlockedResponse;
                     }
                     AfterCertificate(host);
                 });
@@ -118,7 +120,8 @@ namespace VpnApiLib
         }
 
         /// <summary>
-        /// The answer to the certificate notification that is being handled.
+        /// The answer to the certificate warning that is being handled; CertBlockedResponse answers
+        /// a blocked certificate.
         /// </summary>
         public void set_CertWarningResponse(bool accept, bool remember)
         {
