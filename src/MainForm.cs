@@ -330,11 +330,11 @@ namespace com.cydalix.anyconnect.client
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(delegate { VpnState(noticeString, eMessageType); }));
+                BeginInvoke(new MethodInvoker(delegate { VpnNotice(noticeString, eMessageType); }));
                 return;
             }
             // all done in the foreground
-            VpnState(noticeString, eMessageType);
+            VpnNotice(noticeString, eMessageType);
         }
 
         private void VpnBannerNotificationEventHandler(string strBannerMessage)
@@ -509,24 +509,24 @@ namespace com.cydalix.anyconnect.client
             }
         }
 
-        private void VpnState(string noticeString, MessageType eMessageType)
+        private void VpnNotice(string noticeString, MessageType eMessageType)
         {
             messagesDlg.AddMessage(noticeString, eMessageType);
             switch (eMessageType)
             {
-                case MessageType.Modal: // modal 
+                case MessageType.Modal:
                     MessageBox.Show(noticeString, CLIENT_NAME, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     break;
 
-                case MessageType.Balloon: // balloon
+                case MessageType.Balloon:
                     toolStripStatusLabel.Text = noticeString;
                     break;
 
-                case MessageType.Status: // status
+                case MessageType.Status:
                     toolStripStatusLabel.Text = noticeString;
                     break;
 
-                case MessageType.DeskTop: // desktop
+                case MessageType.DeskTop:
                     toolStripStatusLabel.Text = noticeString;
                     break;
             }
@@ -563,9 +563,9 @@ namespace com.cydalix.anyconnect.client
             switch (res)
             {
                 case DialogResult.OK:
-                    var backgroundWorker1 = new BackgroundWorker();
-                    backgroundWorker1.DoWork += UserSubmitDoWork;
-                    backgroundWorker1.RunWorkerAsync();
+                    var submitWorker = new BackgroundWorker();
+                    submitWorker.DoWork += UserSubmitDoWork;
+                    submitWorker.RunWorkerAsync();
                     break;
 
                 case DialogResult.Cancel:
@@ -625,12 +625,12 @@ namespace com.cydalix.anyconnect.client
             if (ignoreSslErrors)
             {
                 sb.Append("Carrying on regardless.");
-                VpnState(sb.ToString(), MessageType.Balloon); // balloon
+                VpnNotice(sb.ToString(), MessageType.Balloon);
             }
             else
             {
                 sb.Append("Connection rejected");
-                VpnState(sb.ToString(), MessageType.Modal); //modal
+                VpnNotice(sb.ToString(), MessageType.Modal);
             }
             vpnApi.set_CertWarningResponse(ignoreSslErrors, true);
             vpnApi.CertBlockedResponse = ignoreSslErrors;
