@@ -49,7 +49,7 @@ namespace com.cydalix.anyconnect.client
             resources.ApplyResources(this.clearButton, "clearButton");
             this.clearButton.Name = "clearButton";
             this.clearButton.UseVisualStyleBackColor = true;
-            this.clearButton.Click += new System.EventHandler(this.Button1Click);
+            this.clearButton.Click += new System.EventHandler(this.ClearButtonClick);
             // 
             // panel1
             // 

@@ -35,10 +35,9 @@ namespace com.cydalix.anyconnect.client
                     break;
             }
 
-            DateTime currentTime = DateTime.Now;
             // Invariant culture keeps the timestamp format the same on every machine locale; each
             // entry ends in CRLF so it starts its own line.
-            string messageText = string.Format("[{0} - {1}] {2}\r\n", currentTime.ToString(System.Globalization.CultureInfo.InvariantCulture), messageTypeString, noticeString);
+            string messageText = string.Format("[{0} - {1}] {2}\r\n", DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture), messageTypeString, noticeString);
 
             messagesTextBox.AppendText(messageText);
         }
@@ -54,7 +53,7 @@ namespace com.cydalix.anyconnect.client
             }
         }
 
-        private void Button1Click(object sender, EventArgs e)
+        private void ClearButtonClick(object sender, EventArgs e)
         {
             messagesTextBox.Clear();
         }
