@@ -51,7 +51,7 @@ namespace com.cydalix.anyconnect.client {
 				ClearDynamicInputs();
 
 				promptLabel.Text = cpInfo.Message;
-				int swivelOnly = settings.PasswordIndex;
+				int passwordsBeforeSwivel = settings.PasswordIndex;
 				swivelPassword = null;
 				focusControl = null;
 				// Prompt entries are indexed from 1 up to CountPromptEntry inclusive.
@@ -90,10 +90,10 @@ namespace com.cydalix.anyconnect.client {
 
 						case PromptType.PASSWORD:
 							control = AddPromptPassword(pe);
-							// swivelOnly counts down across PASSWORD prompts, so PasswordIndex
-							// picks one of them, counting from zero. With PasswordIndex 1, the
-							// second password field receives pinpad digits.
-							if (swivelOnly == 0) {
+							// passwordsBeforeSwivel counts down across PASSWORD prompts, so
+							// PasswordIndex picks one of them, counting from zero. With
+							// PasswordIndex 1, the second password field receives pinpad digits.
+							if (passwordsBeforeSwivel == 0) {
 								swivelPassword = control as TextBox;
 							}
 							// A password field takes focus only when no empty text field has
@@ -101,7 +101,7 @@ namespace com.cydalix.anyconnect.client {
 							if (focusControl == null) {
 								focusControl = control;
 							}
-							swivelOnly--;
+							passwordsBeforeSwivel--;
 							break;
 					}
 					// Banners and headers are not stored here, so OK never writes a value back for
@@ -539,8 +539,7 @@ namespace com.cydalix.anyconnect.client {
 		private void ShowPinpadImage(Button btn, Stream imageStream) {
 			if (btn != null && imageStream != null) {
 				var previous = btn.Image;
-				image = Image.FromStream(imageStream);
-				btn.Image = image;
+				btn.Image = Image.FromStream(imageStream);
 				previous?.Dispose();
 			}
 		}
