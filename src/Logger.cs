@@ -10,7 +10,7 @@ namespace com.cydalix.anyconnect.client
 		private static Logger instance;
 		private static readonly object instanceLock = new object();
 		private readonly string location;
-		private readonly Timer queueHandler;
+		private readonly Timer queueTimer;
 
 		private const string SWIVEL_DIR = @"\Brightpath Systems";
 
@@ -78,13 +78,13 @@ namespace com.cydalix.anyconnect.client
 
 			// One-shot five-second timer: the first message starts it and later messages in that
 			// window join the same batch.
-			queueHandler = new Timer
+			queueTimer = new Timer
 							   {
 								   Interval = 5 * 1000,
 								   Enabled = false,
 								   AutoReset = false
 							   };
-			queueHandler.Elapsed += MessageQueueHandler;
+			queueTimer.Elapsed += MessageQueueHandler;
 			// What is still queued when the program ends is written then.
 			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Dispose();
 		}
@@ -182,10 +182,9 @@ namespace com.cydalix.anyconnect.client
 		{
 			if (string.IsNullOrEmpty(location)) return;
 
-			DateTime when = DateTime.Now;
-			QueueMessage(new LogData {When = when, Message = message, Args = args});
-			if (!queueHandler.Enabled)
-				queueHandler.Start();
+			QueueMessage(new LogData {When = DateTime.Now, Message = message, Args = args});
+			if (!queueTimer.Enabled)
+				queueTimer.Start();
 		}
 
 		#region Helper
