@@ -154,12 +154,12 @@ namespace com.cydalix.anyconnect.client {
         private const string AUTO_SHOW = "AutoShowImage";
 
         /// <summary>
-        /// The full path of the file where settings are stored, either in commoon application data
-        /// basec on mustExist being false, or where the executable is located if mustExist
+        /// The full path of the file where settings are stored, either in common application data
+        /// based on mustExist being false, or where the executable is located if mustExist
         /// is true.
         /// </summary>
         /// <param name="mustExist">Whether the settings file has to exist, if not
-        /// will return its path in commmon application data rather than program files.</param>
+        /// will return its path in common application data rather than program files.</param>
         /// <returns></returns>
         public string GetSettingsFile(bool mustExist) {
             // The ProgramData folder is used for writing and is created on demand; with mustExist
@@ -340,7 +340,7 @@ namespace com.cydalix.anyconnect.client {
                 } else {
                     XmlNodeList hostList = child.GetElementsByTagName(SWIVEL_HOST);
                     for (int i = 0; i < hostList.Count; i++) {
-                        string host = ((hostList[i] as XmlElement)?.InnerText);
+                        string host = (hostList[i] as XmlElement)?.InnerText;
                         // Empty SwivelHost elements are skipped so that an empty string never
                         // becomes a host entry.
                         if (!string.IsNullOrEmpty(host)) {
@@ -353,7 +353,7 @@ namespace com.cydalix.anyconnect.client {
                 child = docElem[WEB_PROXY];
                 // WebProxy is never null after a load, so UseNoProxy only needs to check for an
                 // empty string.
-                WebProxy = (child != null ? child.InnerText : null) ?? "";
+                WebProxy = child?.InnerText ?? "";
             }
         }
     }
